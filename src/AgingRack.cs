@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Threading;
 using ZentaNiaCom;
+using FenvoVel;
 using System.Diagnostics;
 using uPLibrary.Networking.M2Mqtt;
 using Newtonsoft.Json;
@@ -448,7 +449,10 @@ namespace Aging_Rack
                 }
 
                 if (mDevList.device.Count == 0)      //无设备
+                {
+                    UpdateStatus((alarm & 0x04) > 0 ? "获取设备信息失败。" : "");
                     continue;
+                }
                 //连接服务器
                 if (mqttClient.IsConnected == false)
                 {
@@ -919,7 +923,7 @@ namespace Aging_Rack
         }
         public void Notify_Show(object sender, EventArgs e)
         {
-            if (this.WindowState == FormWindowState.Minimized)
+            if (this.WindowState == FormWindowState.Minimized || !this.Visible)     //Mono下隐藏的窗口不报告最小化
             {
                 this.Show();
                 this.WindowState = FormWindowState.Normal;

@@ -1,7 +1,5 @@
 using CCWin;
 using CCWin.SkinControl;
-using M2Mqtt;
-using M2Mqtt.Messages;
 using Newtonsoft.Json;
 using System.IO;
 using System.IO.Ports;
