@@ -56,6 +56,7 @@ namespace Aging_Rack
         private uint mLastGetDevTime;
         private Log mObjLog;
         private bool bTaskRun;
+        private bool bDevListOk = true;
         byte[] bDataBuf;
         RESPONSE_ST bResp;
         MqttClient mqttClient;
@@ -301,10 +302,11 @@ namespace Aging_Rack
         }
         private bool Task_GetDevList()
         {
-            bool ret = true;
+            bool ret = bDevListOk;      //未到获取时间则保持上次结果
             //根据间隔获取设备列表
             if (mLastGetDevTime + Setting.mInquirePeriod * 60 < Common.GetTimeStampSeconds())
             {
+                ret = true;
                 try
                 {
                     string url = Setting.mServerAddr + "/api/g?u=" + Setting.mUserName + "&p=" + Setting.mPassword + "&g=" + Setting.mSN;
@@ -321,6 +323,7 @@ namespace Aging_Rack
                 }
                 Task_BuildList();
                 mLastGetDevTime = Common.GetTimeStampSeconds();
+                bDevListOk = ret;
             }
             return ret;
         }

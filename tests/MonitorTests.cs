@@ -104,6 +104,8 @@ namespace AgingRack.Tests
                 Aging_Rack.Setting.mPassword = "wrong";
                 Rack.Set(form, "mLastGetDevTime", 0u);
                 Assert.True(Rack.WaitFor(() => Rack.Status(form) == "获取设备信息失败。"));
+                Rack.WaitFor(() => false, 3);
+                Assert.Equal("获取设备信息失败。", Rack.Status(form));
                 Assert.Empty(form.mDevList.device);
                 Assert.Null(Rack.Cell(form, 0, "EUI"));
             }
