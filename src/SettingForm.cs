@@ -109,7 +109,6 @@ namespace Aging_Rack
             // label_sn
             // 
             this.label_sn.BackColor = System.Drawing.Color.Transparent;
-            this.label_sn.BorderColor = System.Drawing.Color.White;
             this.label_sn.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.label_sn.Location = new System.Drawing.Point(20, 32);
             this.label_sn.Name = "label_sn";
@@ -123,13 +122,10 @@ namespace Aging_Rack
             this.sn.Name = "sn";
             this.sn.Size = new System.Drawing.Size(211, 21);
             this.sn.TabIndex = 0;
-            this.sn.WaterColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
-            this.sn.WaterText = "";
             // 
             // label_server
             // 
             this.label_server.BackColor = System.Drawing.Color.Transparent;
-            this.label_server.BorderColor = System.Drawing.Color.White;
             this.label_server.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.label_server.Location = new System.Drawing.Point(20, 64);
             this.label_server.Name = "label_server";
@@ -143,13 +139,10 @@ namespace Aging_Rack
             this.server.Name = "server";
             this.server.Size = new System.Drawing.Size(211, 21);
             this.server.TabIndex = 1;
-            this.server.WaterColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
-            this.server.WaterText = "";
             // 
             // label_username
             // 
             this.label_username.BackColor = System.Drawing.Color.Transparent;
-            this.label_username.BorderColor = System.Drawing.Color.White;
             this.label_username.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.label_username.Location = new System.Drawing.Point(20, 96);
             this.label_username.Name = "label_username";
@@ -163,13 +156,10 @@ namespace Aging_Rack
             this.username.Name = "username";
             this.username.Size = new System.Drawing.Size(211, 21);
             this.username.TabIndex = 2;
-            this.username.WaterColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
-            this.username.WaterText = "";
             // 
             // label_pwd
             // 
             this.label_pwd.BackColor = System.Drawing.Color.Transparent;
-            this.label_pwd.BorderColor = System.Drawing.Color.White;
             this.label_pwd.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.label_pwd.Location = new System.Drawing.Point(20, 128);
             this.label_pwd.Name = "label_pwd";
@@ -183,13 +173,10 @@ namespace Aging_Rack
             this.pwd.Name = "pwd";
             this.pwd.Size = new System.Drawing.Size(211, 21);
             this.pwd.TabIndex = 3;
-            this.pwd.WaterColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
-            this.pwd.WaterText = "";
             // 
             // label_inquire
             // 
             this.label_inquire.BackColor = System.Drawing.Color.Transparent;
-            this.label_inquire.BorderColor = System.Drawing.Color.White;
             this.label_inquire.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.label_inquire.Location = new System.Drawing.Point(20, 160);
             this.label_inquire.Name = "label_inquire";
@@ -203,13 +190,10 @@ namespace Aging_Rack
             this.inquire.Name = "inquire";
             this.inquire.Size = new System.Drawing.Size(211, 21);
             this.inquire.TabIndex = 4;
-            this.inquire.WaterColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
-            this.inquire.WaterText = "";
             // 
             // label_com
             // 
             this.label_com.BackColor = System.Drawing.Color.Transparent;
-            this.label_com.BorderColor = System.Drawing.Color.White;
             this.label_com.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.label_com.Location = new System.Drawing.Point(20, 192);
             this.label_com.Name = "label_com";
@@ -223,13 +207,10 @@ namespace Aging_Rack
             this.com.Name = "com";
             this.com.Size = new System.Drawing.Size(211, 21);
             this.com.TabIndex = 5;
-            this.com.WaterColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
-            this.com.WaterText = "";
             // 
             // label_mqtt
             // 
             this.label_mqtt.BackColor = System.Drawing.Color.Transparent;
-            this.label_mqtt.BorderColor = System.Drawing.Color.White;
             this.label_mqtt.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.label_mqtt.Location = new System.Drawing.Point(20, 224);
             this.label_mqtt.Name = "label_mqtt";
@@ -243,8 +224,6 @@ namespace Aging_Rack
             this.mqtt.Name = "mqtt";
             this.mqtt.Size = new System.Drawing.Size(211, 21);
             this.mqtt.TabIndex = 6;
-            this.mqtt.WaterColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
-            this.mqtt.WaterText = "";
             // 
             // btnSave
             // 
