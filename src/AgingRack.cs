@@ -76,6 +76,7 @@ namespace Aging_Rack
             bUpgrade = isUpgrade;
             mAppExit = true;
             Hide();
+            mTaskThread.Join(5000);     //等待任务线程断开MQTT、关闭日志
             Close();
             Dispose(true);
             Application.Exit();

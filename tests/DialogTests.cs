@@ -1,6 +1,7 @@
 using System.IO;
 using System.Windows.Forms;
 using Aging_Rack;
+using uPLibrary.Networking.M2Mqtt;
 using FenvoVel;
 using Xunit;
 
@@ -97,9 +98,11 @@ namespace AgingRack.Tests
             Rack.Call(form, "NotifyIcon1_MouseDoubleClick", null, null);
             Assert.True(form.Visible);
 
+            Assert.True(Rack.WaitFor(() => Rack.Get<MqttClient>(form, "mqttClient").IsConnected));
             Rack.Get<ToolStripItem>(form, "exit").PerformClick();
             Assert.True(form.IsDisposed);
-            Assert.True(Rack.Get<System.Threading.Thread>(form, "mTaskThread").Join(10000));
+            Assert.False(Rack.Get<System.Threading.Thread>(form, "mTaskThread").IsAlive);
+            Assert.False(Rack.Get<MqttClient>(form, "mqttClient").IsConnected);
         }
 
         static TextBox Field(Form dialog, string name)
