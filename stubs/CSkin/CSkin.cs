@@ -7,6 +7,12 @@ namespace CCWin
 {
     public class CCSkinMain : Form
     {
+        //窗体按设计时的尺寸显示, 不随系统字体缩放
+        public new AutoScaleMode AutoScaleMode
+        {
+            get { return base.AutoScaleMode; }
+            set { }
+        }
     }
 
     public static class MessageBoxEx
