@@ -204,8 +204,12 @@ namespace Aging_Rack
             bResp = new RESPONSE_ST();
             bResp.EUI = new byte[4];
 
-            mqttClient = new MqttClient(Setting.mMqttAddr);
-            mqttClient.MqttMsgPublishReceived += new MqttClient.MqttMsgPublishEventHandler(Task_MqttMsgPublishEventHandler);
+            try
+            {
+                mqttClient = new MqttClient(Setting.mMqttAddr);
+                mqttClient.MqttMsgPublishReceived += new MqttClient.MqttMsgPublishEventHandler(Task_MqttMsgPublishEventHandler);
+            }
+            catch { }       //地址无法解析时由任务线程重试
 
             mTaskThread = new Thread(Task_Thread);
             mTaskThread.IsBackground = true;
@@ -216,11 +220,14 @@ namespace Aging_Rack
             string mqttResult = System.Text.Encoding.UTF8.GetString(e.Message);
             Task_AppendLog("mqtt recv:" + mqttResult);
             WorkResult result = JsonConvert.DeserializeObject<WorkResult>(mqttResult);
-            for (int i = 0; i < mDevList.device.Count; i++)
+            lock (mDevList.device)      //任务线程会增删设备
             {
-                if (mDevList.device[i].eui == result.eui)
+                for (int i = 0; i < mDevList.device.Count; i++)
                 {
-                    mDevList.device[i].workStatus = result.workStatus;
+                    if (mDevList.device[i].eui == result.eui)
+                    {
+                        mDevList.device[i].workStatus = result.workStatus;
+                    }
                 }
             }
         }
@@ -312,9 +319,12 @@ namespace Aging_Rack
                 {
                     string url = Setting.mServerAddr + "/api/g?u=" + Setting.mUserName + "&p=" + Setting.mPassword + "&g=" + Setting.mSN;
                     string ret1 = HttpUitls.Get(url);
-                    if (DevList_DeserializeJson(ret1) != 0)
+                    lock (mDevList.device)
                     {
-                        ret = false;
+                        if (DevList_DeserializeJson(ret1) != 0)
+                        {
+                            ret = false;
+                        }
                     }
                     mLastGetDevTime = Common.GetTimeStampSeconds();
                 }
@@ -351,6 +361,7 @@ namespace Aging_Rack
             bDataBuf[i++] = (byte)(crc >> 8);
             bDataBuf[i++] = (byte)(crc & 0xff);
 
+            byte aLastStatus = mDevList.device[no].aDevStatus, vLastStatus = mDevList.device[no].vDevStatus;
             mDevList.device[no].updated = false;
             mDevList.device[no].aDevStatus = 0;
             mDevList.device[no].vDevStatus = 0;
@@ -372,13 +383,13 @@ namespace Aging_Rack
                         mDevList.device[no].devNo = bResp.devNo;
                         mDevList.device[no].needReport = true;
                     }
-                    if (((bResp.aDevState != mDevList.device[no].aDevStatus) || (bResp.vDevState != mDevList.device[no].vDevStatus)) 
+                    if (((bResp.aDevState != aLastStatus) || (bResp.vDevState != vLastStatus)) 
                         )
                     {
                         mDevList.device[no].needReport = true;
-                        mDevList.device[no].aDevStatus = bResp.aDevState;
-                        mDevList.device[no].vDevStatus = bResp.vDevState;
                     }
+                    mDevList.device[no].aDevStatus = bResp.aDevState;
+                    mDevList.device[no].vDevStatus = bResp.vDevState;
                     mDevList.device[no].updated = true;
                     mDevList.device[no].current = bResp.current;
                     mDevList.device[no].voltage = bResp.voltage;
@@ -458,13 +469,13 @@ namespace Aging_Rack
                     continue;
                 }
                 //连接服务器
-                if (mqttClient.IsConnected == false)
+                if (mqttClient == null || mqttClient.IsConnected == false)
                 {
                     try
                     {
                         mqttClient = new MqttClient(Setting.mMqttAddr);
                         mqttClient.MqttMsgPublishReceived += new MqttClient.MqttMsgPublishEventHandler(Task_MqttMsgPublishEventHandler);
-                        mqttClient.Connect(Guid.NewGuid().ToString(), "common", "YOUR_MQTT_PASSWORD");
+                        mqttClient.Connect(Guid.NewGuid().ToString(), Setting.mMqttUserName, Setting.mMqttPassword);
                         mqttClient.Subscribe(new string[] { "VL/LH/" + mDevList.gateway + "/status" }, new byte[] { MqttMsgBase.QOS_LEVEL_AT_MOST_ONCE });      //状态
                         alarm &= ~0x02;                    
                     }
@@ -475,7 +486,7 @@ namespace Aging_Rack
                 }  
                 
                 //若需要，则上报数据 
-                if (bReport && mqttClient.IsConnected == true)
+                if (bReport && mqttClient != null && mqttClient.IsConnected == true)
                 {
                     bReport = false;
                     Task_BuildData();       //上报数据
@@ -544,7 +555,7 @@ namespace Aging_Rack
                 }                
             }
             //断开MQTT
-            if(mqttClient.IsConnected == true)
+            if(mqttClient != null && mqttClient.IsConnected == true)
             {
                 try
                 {

@@ -21,6 +21,8 @@ namespace Aging_Rack
         private static string INI_USERNAME_KEY = "username";
         private static string INI_PWD_KEY = "pwd";
         private static string INI_MQTT_KEY = "mqtt";
+        private static string INI_MQTT_USERNAME_KEY = "mqttusername";
+        private static string INI_MQTT_PWD_KEY = "mqttpwd";
 
         //序列号
         public static string mSN;
@@ -34,6 +36,8 @@ namespace Aging_Rack
         public static string mComName;
         //MQTT服务器
         public static string mMqttAddr;
+        public static string mMqttUserName;
+        public static string mMqttPassword;
 
         //读取配置文件
         public static void Read()
@@ -51,6 +55,8 @@ namespace Aging_Rack
                 mUserName = Profile.ReadStringValue(INI_SECTION, INI_USERNAME_KEY, mSettingPath);
                 mPassword = Profile.ReadStringValue(INI_SECTION, INI_PWD_KEY, mSettingPath);
                 mMqttAddr = Profile.ReadStringValue(INI_SECTION, INI_MQTT_KEY, mSettingPath);
+                mMqttUserName = Profile.ReadStringValue(INI_SECTION, INI_MQTT_USERNAME_KEY, mSettingPath);
+                mMqttPassword = Profile.ReadStringValue(INI_SECTION, INI_MQTT_PWD_KEY, mSettingPath);
             }
             catch
             {
@@ -61,11 +67,13 @@ namespace Aging_Rack
                 mUserName = "";
                 mPassword = "";
                 mMqttAddr = "";
+                mMqttUserName = "";
+                mMqttPassword = "";
             }
         }
 
-        //保存配置文件
-        public static void Save()
+        //保存配置文件, 失败返回false
+        public static bool Save()
         {
             try
             {
@@ -80,9 +88,11 @@ namespace Aging_Rack
                 Profile.WriteStringValue(INI_SECTION, INI_USERNAME_KEY, mUserName, mSettingPath);
                 Profile.WriteStringValue(INI_SECTION, INI_PWD_KEY, mPassword, mSettingPath);
                 Profile.WriteStringValue(INI_SECTION, INI_MQTT_KEY, mMqttAddr, mSettingPath);
+                return true;
             }
             catch
             {
+                return false;
             }
         }
     }

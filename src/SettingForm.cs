@@ -59,7 +59,11 @@ namespace Aging_Rack
             Setting.mInquirePeriod = period;
             Setting.mComName = com.Text.Trim();
             Setting.mMqttAddr = mqtt.Text.Trim();
-            Setting.Save();
+            if (!Setting.Save())
+            {
+                CCWin.MessageBoxEx.Show("保存设置失败", "提示");
+                return;
+            }
             mUart.Close();      //新串口在下次打开时生效
             bResult = true;
             Close();

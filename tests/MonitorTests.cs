@@ -91,6 +91,11 @@ namespace AgingRack.Tests
                 Rack.Stop(form);
                 client.Disconnect();
             }
+
+            Rack.Settings(mqtt: "127.0.0.3", mqttUserName: "rack", mqttPwd: "rack485");     //要求用户名密码的代理
+            form = Rack.Start();
+            try { Assert.True(Rack.WaitFor(() => Rack.Get<MqttClient>(form, "mqttClient").IsConnected)); }
+            finally { Rack.Stop(form); }
         }
 
         [Fact]
@@ -116,10 +121,13 @@ namespace AgingRack.Tests
             try { Assert.True(Rack.WaitFor(() => Rack.Status(form) == "操作串口失败。")); }
             finally { Rack.Stop(form); }
 
-            Rack.Settings(mqtt: "127.0.0.2");
-            form = Rack.Start();
-            try { Assert.True(Rack.WaitFor(() => Rack.Status(form) == "连接MQTT失败。")); }
-            finally { Rack.Stop(form); }
+            foreach (string mqtt in new[] { "127.0.0.2", "mqtt.invalid" })
+            {
+                Rack.Settings(mqtt: mqtt);
+                form = Rack.Start();
+                try { Assert.True(Rack.WaitFor(() => Rack.Status(form) == "连接MQTT失败。")); }
+                finally { Rack.Stop(form); }
+            }
         }
 
         static Color StatusColor(Aging_Rack.AgingRack form, string value)

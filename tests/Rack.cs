@@ -17,12 +17,13 @@ namespace AgingRack.Tests
         public static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
 
         //写 Setting.ini, 程序的文件目录指向测试目录
-        public static void Settings(string sn = "GW0001", string pwd = "123456", string com = Run + "/ttyRack", string mqtt = "127.0.0.1")
+        public static void Settings(string sn = "GW0001", string pwd = "123456", string com = Run + "/ttyRack", string mqtt = "127.0.0.1",
+            string mqttUserName = "", string mqttPwd = "")
         {
             SetStatic(typeof(Setting), "mSettingPath", Dir + "Setting.ini");
             SetStatic(typeof(Aging_Rack.AgingRack), "mRunDir", Dir);
             File.WriteAllText(Dir + "Setting.ini", "[SETTING]\nsn=" + sn + "\nserver=http://127.0.0.1:8085\nusername=admin\npwd=" + pwd +
-                "\ninquire=1\ncom=" + com + "\nmqtt=" + mqtt + "\n");
+                "\ninquire=1\ncom=" + com + "\nmqtt=" + mqtt + "\nmqttusername=" + mqttUserName + "\nmqttpwd=" + mqttPwd + "\n");
         }
 
         public static Aging_Rack.AgingRack Start()

@@ -1,8 +1,10 @@
 // Stand-in for the M2Mqtt client library, which no package registry serves: a small MQTT 3.1.1
 // client over TCP port 1883 with the members the program calls (CONNECT/CONNACK, SUBSCRIBE,
 // PUBLISH at QoS 0 both ways, DISCONNECT). Keep-alive is off, so the broker never times it out.
+// The constructor resolves the broker's host name and throws when it can't be resolved.
 using System;
 using System.IO;
+using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -14,7 +16,7 @@ namespace uPLibrary.Networking.M2Mqtt
         public delegate void MqttMsgPublishEventHandler(object sender, Messages.MqttMsgPublishEventArgs e);
         public event MqttMsgPublishEventHandler MqttMsgPublishReceived;
 
-        private readonly string mHost;
+        private readonly IPAddress mBroker;
         private TcpClient mTcp;
         private NetworkStream mStream;
         private volatile bool mConnected;
@@ -22,7 +24,7 @@ namespace uPLibrary.Networking.M2Mqtt
 
         public MqttClient(string brokerHostName)
         {
-            mHost = brokerHostName;
+            mBroker = Dns.GetHostAddresses(brokerHostName)[0];
         }
 
         public bool IsConnected
@@ -32,7 +34,8 @@ namespace uPLibrary.Networking.M2Mqtt
 
         public byte Connect(string clientId, string username, string password)
         {
-            mTcp = new TcpClient(mHost, 1883);
+            mTcp = new TcpClient(mBroker.AddressFamily);
+            mTcp.Connect(mBroker, 1883);
             mStream = mTcp.GetStream();
             MemoryStream body = new MemoryStream();
             WriteString(body, "MQTT");
