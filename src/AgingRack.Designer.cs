@@ -298,8 +298,8 @@ namespace Aging_Rack
             this.Name = "AgingRack";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "RS485 Collector";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.HartTool_FormClosing);
-            this.Load += new System.EventHandler(this.RS485Tool_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AgingRack_FormClosing);
+            this.Load += new System.EventHandler(this.AgingRack_Load);
             this.contextMenuStrip1.ResumeLayout(false);
             this.skinTabCtrl.ResumeLayout(false);
             this.tabPage_devList.ResumeLayout(false);

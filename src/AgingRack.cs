@@ -82,7 +82,7 @@ namespace Aging_Rack
             Application.Exit();
         }
         //加载时设置开机启动
-        private void RS485Tool_Load(object sender, EventArgs e)
+        private void AgingRack_Load(object sender, EventArgs e)
         {
             try
             {
@@ -125,7 +125,7 @@ namespace Aging_Rack
             
         }
 
-        private void HartTool_FormClosing(object sender, FormClosingEventArgs e)
+        private void AgingRack_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.UserClosing)
             {
