@@ -318,10 +318,10 @@ namespace Aging_Rack
                 try
                 {
                     string url = Setting.mServerAddr + "/api/g?u=" + Setting.mUserName + "&p=" + Setting.mPassword + "&g=" + Setting.mSN;
-                    string ret1 = HttpUitls.Get(url);
+                    string json = HttpUitls.Get(url);
                     lock (mDevList.device)
                     {
-                        if (DevList_DeserializeJson(ret1) != 0)
+                        if (DevList_DeserializeJson(json) != 0)
                         {
                             ret = false;
                         }
@@ -592,21 +592,19 @@ namespace Aging_Rack
                     File.Copy(mRunDir + mIniName_, mRunDir + mIniName, true);       //考贝新版本的配置文件
                 }
 
-                bool bret;
-                int ver1 = Profile.ReadIntValue(INI_VER_SECTION, UPGRADE_VERCODE_KEY, mRunDir + mIniName);
-                int ver2 = Profile.ReadIntValue(INI_VER_SECTION, UPGRADE_VERCODE_KEY, mRunDir + mIniName_);
-                if (ver1 < ver2)
+                int localUpgradeVer = Profile.ReadIntValue(INI_VER_SECTION, UPGRADE_VERCODE_KEY, mRunDir + mIniName);
+                int newUpgradeVer = Profile.ReadIntValue(INI_VER_SECTION, UPGRADE_VERCODE_KEY, mRunDir + mIniName_);
+                if (localUpgradeVer < newUpgradeVer)
                 {
                     //下载新的升级程序
-                    bret = Upgrade.Download(mUpgradeExeUrl, mUpgradeName, mRunDir, mUpgradeName);     //check update
+                    Upgrade.Download(mUpgradeExeUrl, mUpgradeName, mRunDir, mUpgradeName);     //check update
                     //无论下载升级程序是否成功都覆盖本地配置文件
                     //update ini
-                    Profile.WriteIntValue(INI_VER_SECTION, UPGRADE_VERCODE_KEY, ver2, mRunDir + mIniName);
+                    Profile.WriteIntValue(INI_VER_SECTION, UPGRADE_VERCODE_KEY, newUpgradeVer, mRunDir + mIniName);
                     Profile.WriteStringValue(INI_VER_SECTION, UPGRADE_VERNAME_KEY, Profile.ReadStringValue(INI_VER_SECTION, UPGRADE_VERNAME_KEY, mRunDir + mIniName_), mRunDir + mIniName);
                 }
-                int ver3 = SW_VER_CODE;
-                int ver4 = Profile.ReadIntValue(INI_VER_SECTION, APP_VERCODE_KEY, mRunDir + mIniName_);
-                if (ver3 < ver4) //找到新版本
+                int newAppVer = Profile.ReadIntValue(INI_VER_SECTION, APP_VERCODE_KEY, mRunDir + mIniName_);
+                if (SW_VER_CODE < newAppVer) //找到新版本
                 {
                     if (timerCheckVer.Interval != TIMER_INTERVAL)
                     {
