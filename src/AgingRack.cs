@@ -137,12 +137,10 @@ namespace Aging_Rack
         #region 界面交互函数
         private void skinTabCtrl_Deselected(object sender, TabControlEventArgs e)
         {
-            int index = skinTabCtrl.SelectedIndex;
         }
 
         private void skinTabCtrl_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int index = skinTabCtrl.SelectedIndex;
         }
         #endregion
 
@@ -347,14 +345,14 @@ namespace Aging_Rack
             bDataBuf[i++] = 0xBB;
             Array.Copy(mDevList.device[no].bEUI, 0, bDataBuf, i, mDevList.device[no].bEUI.Length);
             i += mDevList.device[no].bEUI.Length;
-            bDataBuf[i++] = (byte)0x01;
+            bDataBuf[i++] = 0x01;
             if (status == 1)
             {
-                bDataBuf[i++] = (byte)0x01;
+                bDataBuf[i++] = 0x01;
             }
             else
             {
-                bDataBuf[i++] = (byte)0x00;
+                bDataBuf[i++] = 0x00;
             }
 
             UInt16 crc = Common.COM_RtuCRC(bDataBuf, 0, i);
